@@ -1,0 +1,4 @@
+namespace WindowsWallpaper {
+    public partial class App : System.Windows.Application {
+    }
+}
