@@ -32,7 +32,7 @@ namespace WindowsWallpaper
             // Get Config
             try{
                 using (WebClient wc = new WebClient()){ 
-                    var json = wc.DownloadString("http://wallpaper-site.example/assets/WallpaperFinder/findpath.json");
+                    var json = wc.DownloadString("https://wallpaper-site.example/assets/WallpaperFinder/findpath.json");
                     this._config = JsonConvert.DeserializeObject<Config>(json);
                     this._config.UpdateBindings();
                 }
